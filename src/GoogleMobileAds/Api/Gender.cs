@@ -1,0 +1,11 @@
+namespace GoogleMobileAds.Api {
+
+	public enum Gender {
+		/// <summary>
+		/// Unknown is the default value 0.
+		/// </summary>
+		Unknown,
+		Male,
+		Female
+	}
+}
