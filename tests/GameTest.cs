@@ -1,0 +1,40 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Drives the game through the example's host and scenes, with fresh prefs, capturing what it prints.</summary>
+public abstract class GameTest : IDisposable
+{
+	protected readonly StringWriter Output = new StringWriter();
+	private readonly TextWriter console = Console.Out;
+
+	protected GameTest()
+	{
+		PlayerPrefs.DeleteAll();
+		Console.SetOut(Output);
+	}
+
+	public void Dispose() => Console.SetOut(console);
+
+	protected static void Boot(int scene = 0)
+	{
+		PlayerLoop.SceneBuilder = Scenes.Build;
+		PlayerLoop.Boot(scene);
+		Host.Run("wait 0.1");
+	}
+
+	protected static void Run(params string[] lines)
+	{
+		foreach (string line in lines)
+			Host.Run(line);
+	}
+
+	protected static T Get<T>(string name) => PlayerLoop.Objects.Where(o => o.name == name).Select(o => o.GetComponent<T>()).First(c => c != null);
+	protected static string Text(string name) => Get<Text>(name).text;
+	protected int Count(string printed) => Output.ToString().Split('\n').Count(l => l.Trim() == printed);
+}
