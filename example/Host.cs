@@ -37,6 +37,7 @@ public static class Host
 	{
 		PlayerLoop.SceneBuilder = Scenes.Build;
 		PlayerLoop.Boot(0);
+		Frame();
 	}
 
 	/// <summary>Carries out one line: "OBJECT MEMBER [VALUE]", "wait SECONDS" or "print OBJECT MEMBER".</summary>

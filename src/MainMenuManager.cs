@@ -516,7 +516,7 @@ public class MainMenuManager: MonoBehaviour {
 		}
 		// The video button is shown as used only after six counted presses.
 		if (CountOfWatchVideo >= 6) {
-			WatchVideoButton.color = PressFace;
+			WatchVideoButton.color = PressWatchVideo;
 			WatchVideoButtonI.color = PressI;
 			
 		}
@@ -666,6 +666,7 @@ public class MainMenuManager: MonoBehaviour {
 
 
 		}
+		CompletedMissionsT.text = completedMissions.ToString ();
 		// The count is sent only once the player has a server id.
 		if (PlayerPrefs.GetInt ("kullaniciKaydedildi") == 1) {
 			StartCoroutine (LevelGuncelle(completedMissions.ToString()));

@@ -34,7 +34,17 @@ public abstract class GameTest : IDisposable
 			Host.Run(line);
 	}
 
+	/// <summary>Runs frames, in real time, until the condition holds or ten seconds have passed.</summary>
+	protected static void Until(Func<bool> done)
+	{
+		for (int i = 0; i < 200 && !done(); i++)
+		{
+			System.Threading.Thread.Sleep(50);
+			PlayerLoop.Frame(Host.FrameTime);
+		}
+	}
+
 	protected static T Get<T>(string name) => PlayerLoop.Objects.Where(o => o.name == name).Select(o => o.GetComponent<T>()).First(c => c != null);
 	protected static string Text(string name) => Get<Text>(name).text;
-	protected int Count(string printed) => Output.ToString().Split('\n').Count(l => l.Trim() == printed);
+	protected int Count(string printed) => Output.ToString().Split(printed).Length - 1;
 }

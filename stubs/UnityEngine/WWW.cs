@@ -27,7 +27,7 @@ namespace UnityEngine
 		{
 			try
 			{
-				using var client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+				using var client = new HttpClient(new SocketsHttpHandler { Proxy = HttpClient.DefaultProxy }) { Timeout = TimeSpan.FromSeconds(10) };
 				var reply = await client.PostAsync(url, new FormUrlEncodedContent(form.fields));
 				return reply.IsSuccessStatusCode ? await reply.Content.ReadAsStringAsync() : "";
 			}
