@@ -125,7 +125,7 @@ public class GameManager : MonoBehaviour {
 		Loading.SetActive (true);
 		Time.timeScale = 1;
 
-		// Scenes 6, 12, 20 and 25 end a tier. Play continues only if a higher truck is selected,
+		// Scenes 6, 12, 18 and 24 end a tier. Play continues only if a higher truck is selected,
 		// otherwise it returns to the menu. For example, after scene 12 it needs Truck3, Truck4 or
 		// Truck5. Scene 30 is the last.
 		if (Application.loadedLevel == 6) {
@@ -144,7 +144,7 @@ public class GameManager : MonoBehaviour {
 				Application.LoadLevel (0);
 			}
 
-		}else if (Application.loadedLevel == 20) {
+		}else if (Application.loadedLevel == 18) {
 
 			if (PlayerPrefs.GetInt ("Truck" + 4 + "isSelected") == 1 || PlayerPrefs.GetInt ("Truck" + 5 + "isSelected") == 1) {
 				Application.LoadLevel (Application.loadedLevel + 1);
@@ -152,7 +152,7 @@ public class GameManager : MonoBehaviour {
 				Application.LoadLevel (0);
 			}
 
-		}else if (Application.loadedLevel == 25) {
+		}else if (Application.loadedLevel == 24) {
 
 			if (PlayerPrefs.GetInt ("Truck" + 5 + "isSelected") == 1) {
 				Application.LoadLevel (Application.loadedLevel + 1);

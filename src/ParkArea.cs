@@ -46,6 +46,7 @@ public class ParkArea : MonoBehaviour {
 		{
 			time+=Time.deltaTime;
 		}
+		ArrowAnimation();
 		
 		
 		if(Player)
