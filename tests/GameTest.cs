@@ -19,7 +19,13 @@ public abstract class GameTest : IDisposable
 		Console.SetOut(Output);
 	}
 
-	public void Dispose() => Console.SetOut(console);
+	/// <summary>No job may throw or meet a line the host cannot carry out.</summary>
+	public void Dispose()
+	{
+		Console.SetOut(console);
+		Assert.DoesNotContain("Exception", Output.ToString());
+		Assert.DoesNotContain("error: ", Output.ToString());
+	}
 
 	protected static void Boot(int scene = 0)
 	{
