@@ -54,8 +54,7 @@ public static class Host
 			else if (words.Length == 3 && words[0] == "print")
 			{
 				var (target, member) = Resolve(words[1], words[2], true);
-				object value = member is FieldInfo f ? f.GetValue(target) : ((PropertyInfo)member).GetValue(target);
-				Console.WriteLine(Convert.ToString(value, Invariant) ?? "null");
+				Console.WriteLine(Convert.ToString(Value(member, target), Invariant) ?? "null");
 			}
 			else if (words.Length >= 2)
 			{
@@ -91,12 +90,7 @@ public static class Host
 				object target = component;
 				int first = parts.Length > 1 && parts[0] == component.GetType().Name ? 1 : 0;
 				for (int i = first; i < parts.Length - 1 && target != null; i++)
-					target = Member(target.GetType(), parts[i]) switch
-					{
-						FieldInfo f => f.GetValue(target),
-						PropertyInfo p => p.GetValue(target),
-						_ => null
-					};
+					target = Value(Member(target.GetType(), parts[i]), target);
 				MemberInfo member = target == null ? null : Member(target.GetType(), parts[parts.Length - 1]);
 				if (member != null)
 					return (target, member);
@@ -108,6 +102,13 @@ public static class Host
 	private static MemberInfo Member(Type type, string name) =>
 		type.GetMember(name, BindingFlags.Public | BindingFlags.Instance)
 			.FirstOrDefault(m => m is FieldInfo || m is PropertyInfo || (m is MethodInfo mi && mi.GetParameters().Length <= 1));
+
+	private static object Value(MemberInfo member, object target) => member switch
+	{
+		FieldInfo f => f.GetValue(target),
+		PropertyInfo p => p.GetValue(target),
+		_ => null
+	};
 
 	private static object Parse(string[] value, Type type)
 	{

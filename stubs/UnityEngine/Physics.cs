@@ -12,18 +12,25 @@ namespace UnityEngine
 		internal Vector3 Max => transform.position + Half;
 		private Vector3 Half { get { Vector3 s = transform.lossyScale; return new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)) / 2; } }
 
-		internal bool Overlaps(Collider other) =>
-			Min.x < other.Max.x && other.Min.x < Max.x && Min.y < other.Max.y && other.Min.y < Max.y && Min.z < other.Max.z && other.Min.z < Max.z;
+		internal bool Overlaps(Collider other)
+		{
+			Vector3 min = Min, max = Max, otherMin = other.Min, otherMax = other.Max;
+			return min.x < otherMax.x && otherMin.x < max.x && min.y < otherMax.y && otherMin.y < max.y && min.z < otherMax.z && otherMin.z < max.z;
+		}
 
-		internal bool Holds(Vector3 p) =>
-			p.x >= Min.x && p.x <= Max.x && p.y >= Min.y && p.y <= Max.y && p.z >= Min.z && p.z <= Max.z;
+		internal bool Holds(Vector3 p)
+		{
+			Vector3 min = Min, max = Max;
+			return p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
+		}
 
 		/// <summary>Slab test: the distance along the unit direction where the ray enters the box, or -1.</summary>
 		internal float Enter(Vector3 origin, Vector3 direction)
 		{
 			float near = 0, far = float.MaxValue;
 			float[] o = { origin.x, origin.y, origin.z }, d = { direction.x, direction.y, direction.z };
-			float[] min = { Min.x, Min.y, Min.z }, max = { Max.x, Max.y, Max.z };
+			Vector3 low = Min, high = Max;
+			float[] min = { low.x, low.y, low.z }, max = { high.x, high.y, high.z };
 			for (int i = 0; i < 3; i++)
 			{
 				if (Math.Abs(d[i]) < 1e-8f)
@@ -61,7 +68,7 @@ namespace UnityEngine
 			direction = direction.normalized;
 			hitInfo = default;
 			float best = float.MaxValue;
-			foreach (var box in PlayerLoop.Colliders.Where(c => !(c is WheelCollider) && !c.Holds(origin)).ToList())
+			foreach (var box in PlayerLoop.Boxes.Where(c => !c.Holds(origin)).ToList())
 			{
 				float t = box.Enter(origin, direction);
 				if (t >= 0 && t <= maxDistance && t < best)

@@ -157,8 +157,10 @@ namespace UnityEngine
 		/// <summary>Calls a message method on a behaviour, logging what it throws as Unity does.</summary>
 		internal static void Send(Behaviour b, string message, params object[] args)
 		{
+			if (!(b is MonoBehaviour))
+				return;
 			var method = Find(b.GetType(), message, args.Length);
-			if (method == null || !(b is MonoBehaviour))
+			if (method == null)
 				return;
 			try
 			{
@@ -201,8 +203,7 @@ namespace UnityEngine
 		/// <summary>Sends OnTriggerEnter and OnTriggerExit to both objects when two boxes begin or stop overlapping.</summary>
 		private static void Triggers()
 		{
-			var boxes = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>())
-				.Where(c => !(c is WheelCollider)).ToList();
+			var boxes = Boxes.ToList();
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < boxes.Count; i++)
 				for (int j = i + 1; j < boxes.Count; j++)
@@ -225,7 +226,8 @@ namespace UnityEngine
 				Send(b, message, pair.Item1);
 		}
 
-		internal static IEnumerable<Collider> Colliders =>
-			objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>());
+		/// <summary>The colliders of active objects that act as boxes: all but WheelColliders.</summary>
+		internal static IEnumerable<Collider> Boxes =>
+			objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>()).Where(c => !(c is WheelCollider));
 	}
 }
