@@ -6,12 +6,6 @@ using Xunit;
 
 public class EditorAndAdsTests : GameTest
 {
-	private static void Mission()
-	{
-		PlayerPrefs.SetInt("Truck1isSelected", 1);
-		Boot(1);
-	}
-
 	[Fact]
 	public void CarPathRefreshesReversesAndRenamesItsWaypoints()
 	{

@@ -34,6 +34,13 @@ public abstract class GameTest : IDisposable
 		Host.Run("wait 0.1");
 	}
 
+	/// <summary>Starts a mission scene with the truck selected, as the menu leaves it.</summary>
+	protected static void Mission(int level = 1, int truck = 1)
+	{
+		PlayerPrefs.SetInt("Truck" + truck + "isSelected", 1);
+		Boot(level);
+	}
+
 	protected static void Run(params string[] lines)
 	{
 		foreach (string line in lines)

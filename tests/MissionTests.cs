@@ -5,12 +5,6 @@ using Xunit;
 
 public class MissionTests : GameTest
 {
-	private static void Mission(int level, int truck = 1)
-	{
-		PlayerPrefs.SetInt("Truck" + truck + "isSelected", 1);
-		Boot(level);
-	}
-
 	private static bool Active(string name) => Get<Transform>(name).gameObject.activeSelf;
 
 	[Fact]

@@ -5,12 +5,6 @@ public class TrafficTests : GameTest
 {
 	private static VehicleAI Car => Get<VehicleAI>("TrafficCar");
 
-	private static void Mission()
-	{
-		PlayerPrefs.SetInt("Truck1isSelected", 1);
-		Boot(1);
-	}
-
 	[Fact]
 	public void CarHeadsForTheNearestWaypointAndLoopsThePath()
 	{
