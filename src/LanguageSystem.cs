@@ -90,6 +90,7 @@ public class LanguageSystem : MonoBehaviour
 		// Init runs on every lookup, so a language saved to PlayerPrefs takes effect without a
 		// reload.
 		Init();
+		NewWord = string.Empty;
 
 		foreach (string line in Lines) {
 				
@@ -110,7 +111,7 @@ public class LanguageSystem : MonoBehaviour
 				
 			if (line.Contains (("[" + value + "]"))) {
 					
-				int index = Lines.IndexOf (line);
+				int index = Lines.IndexOf (line, d1 + 1);
 					
 				if (index > d1 && index < d2) {
 						

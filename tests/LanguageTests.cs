@@ -15,5 +15,7 @@ public class LanguageTests : GameTest
 		PlayerPrefs.SetString("selectedLang", "RU");
 		Assert.Equal("Выполнено миссий", system.takeData("MISSIONS_COMPLETED"));
 		Assert.Equal("За уже выполненную миссию деньги не начисляются.", system.takeData("YOU_CANT_EARN_MONEY_FROM"));
+		PlayerPrefs.SetString("selectedLang", "FR");
+		Assert.Equal("Garage", system.takeData("GARAGE"));
 	}
 }
