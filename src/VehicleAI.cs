@@ -297,8 +297,8 @@ public class VehicleAI : MonoBehaviour {
 		avoidanceSteer = 0;
 		RaycastHit hit;
 		
-		// This ray has no IgnoreCollision layer filter, so a hit on any collider sets shouldBrake.
-		if(Physics.Raycast(new Vector3(transform.position.x, transform.position.y + rayHeight, transform.position.z), Quaternion.AngleAxis(0, transform.up) * CarDir, out hit, forward_rayDistance))
+		// Like the other rays it skips the IgnoreCollision layer; a hit on any other collider sets shouldBrake.
+		if(Physics.Raycast(new Vector3(transform.position.x, transform.position.y + rayHeight, transform.position.z), Quaternion.AngleAxis(0, transform.up) * CarDir, out hit, forward_rayDistance) && hit.collider.gameObject.layer != LayerMask.NameToLayer("IgnoreCollision"))
 		{
 			Debug.DrawRay (new Vector3(transform.position.x, transform.position.y + rayHeight, transform.position.z), Quaternion.AngleAxis(0, transform.up) * CarDir * forward_rayDistance, Color.red);
 			

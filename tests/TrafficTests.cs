@@ -33,7 +33,7 @@ public class TrafficTests : GameTest
 	}
 
 	[Fact]
-	public void CarBrakesForABoxAheadAndSteersAwayFromOneBeside()
+	public void CarBrakesForABoxAheadAndSteersAwayFromOneBesideUnlessItIsOnIgnoreCollision()
 	{
 		Mission();
 		Assert.Equal(2500, Get<WheelCollider>("RL_WheelCollider").motorTorque);
@@ -44,6 +44,8 @@ public class TrafficTests : GameTest
 		Assert.Equal(-4.5f, Get<WheelCollider>("FL_WheelCollider").steerAngle, 3);
 		Run("Obstacle gameObject.layer 8", "wait 0.04");
 		Assert.Equal(0, Get<WheelCollider>("FL_WheelCollider").steerAngle, 3);
+		Run("Obstacle position 100 1 -4", "wait 0.04");
+		Assert.Equal(2500, Get<WheelCollider>("RR_WheelCollider").motorTorque);
 	}
 
 	[Fact]
