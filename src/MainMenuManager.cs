@@ -193,6 +193,9 @@ public class MainMenuManager: MonoBehaviour {
 		// Both fades run as parallel coroutines, so the menu fades out while the garage fades in.
 		StartCoroutine(CloseWindow("Close",Menu.GetComponent<CanvasGroup>()));
 		StartCoroutine(CloseWindow("Open",Garage.GetComponent<CanvasGroup>()));
+		// A glide left unfinished when the garage was closed is dropped, so the "Right" step below
+		// is not blocked and only truck 1's target is left.
+		CamPos2 = CamPos3 = CamPos4 = CamPos5 = prevention = false;
 		// TruckOrder starts at 0 so the "Right" step below lands on truck 1 and moves the camera
 		// there.
 		TruckOrder = 0;

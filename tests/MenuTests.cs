@@ -122,6 +122,9 @@ public class MenuTests : GameTest
 		Run("MainMenu DirectionButtons Left", "wait 1");
 		Assert.Equal("$5000", Text("PriceT"));
 		Assert.Equal(Get<Transform>("CameraPosition4").position, Get<Transform>("Camera").position);
+		Run("MainMenu DirectionButtons Left", "MainMenu GarageBackButton", "MainMenu GarageButton", "wait 1");
+		Assert.Equal(Get<Transform>("CameraPosition1").position, Get<Transform>("Camera").position);
+		Assert.Equal("Selected", Text("BuyButtonText"));
 	}
 
 	[Fact]
