@@ -536,7 +536,7 @@ public class MainMenuManager: MonoBehaviour {
 			RefreshGarageButtons ();
 			EarnMoneyControl();
 
-			// Registration is retried on every start until the server call has completed once.
+			// Registration is retried on every start until the server call has succeeded once.
 			if (PlayerPrefs.GetInt ("kullaniciKaydedildi") != 1) {
 				StartCoroutine (KullaniciEkle ());
 			}
@@ -729,8 +729,8 @@ public class MainMenuManager: MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Stores whatever text the server returns as the player's id and marks the player as
-	/// registered, even if the response is empty.
+	/// Stores the text the server returns as the player's id and marks the player as registered;
+	/// a failed request leaves both, so the next start tries again.
 	/// </summary>
 	private IEnumerator KullaniciEkle(){
 
@@ -741,8 +741,10 @@ public class MainMenuManager: MonoBehaviour {
 		WWW w = new WWW(url,form); 
 		yield return w;
 
-		PlayerPrefs.SetString ("id",w.text);
-		PlayerPrefs.SetInt ("kullaniciKaydedildi",1);
+		if (string.IsNullOrEmpty (w.error)) {
+			PlayerPrefs.SetString ("id",w.text);
+			PlayerPrefs.SetInt ("kullaniciKaydedildi",1);
+		}
 
 
 	}

@@ -35,26 +35,23 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void WithoutTheServerTheIdIsEmptyAndThePlayerStillRegistered()
+	public void RegistrationIsRetriedUntilTheServerAnswersOnceThenItReceivesTheMissionCount()
 	{
-		Boot();
-		WaitUntilRegistered();
-		Assert.Equal(1, PlayerPrefs.GetInt("kullaniciKaydedildi"));
-		Assert.Equal("", PlayerPrefs.GetString("id"));
-	}
-
-	[Fact]
-	public void TheServerRegistersOnceAndReceivesTheMissionCount()
-	{
-		var probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
+		var probes = new[] { new TcpListener(IPAddress.Loopback, 0), new TcpListener(IPAddress.Loopback, 0) };
+		foreach (var probe in probes)
+			probe.Start();
+		int closed = ((IPEndPoint)probes[0].LocalEndpoint).Port, port = ((IPEndPoint)probes[1].LocalEndpoint).Port;
+		foreach (var probe in probes)
+			probe.Stop();
 		var server = GameServer.Start(port);
 		var proxy = HttpClient.DefaultProxy;
-		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
+		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + closed);
 		try
 		{
+			Boot();
+			System.Threading.Thread.Sleep(2000);
+			Run("wait 0.1");
+			HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
 			Boot();
 			WaitUntilRegistered();
 			Assert.Equal("1", PlayerPrefs.GetString("id"));

@@ -29,17 +29,20 @@ namespace UnityEngine
 			{
 				using var client = new HttpClient(new SocketsHttpHandler { Proxy = HttpClient.DefaultProxy }) { Timeout = TimeSpan.FromSeconds(10) };
 				var reply = await client.PostAsync(url, new FormUrlEncodedContent(form.fields));
-				return reply.IsSuccessStatusCode ? await reply.Content.ReadAsStringAsync() : "";
+				return reply.IsSuccessStatusCode ? await reply.Content.ReadAsStringAsync() : null;
 			}
 			catch (Exception)
 			{
-				return "";
+				return null;
 			}
 		}
 
 		public bool isDone => request.IsCompleted;
 
 		/// <summary>The reply's body; empty when the request failed or is not done.</summary>
-		public string text => request.IsCompleted ? request.Result : "";
+		public string text => request.IsCompleted ? request.Result ?? "" : "";
+
+		/// <summary>Null unless the request is done and failed.</summary>
+		public string error => request.IsCompleted && request.Result == null ? "request failed" : null;
 	}
 }
