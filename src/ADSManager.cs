@@ -4,6 +4,7 @@ using GoogleMobileAds.Api;
 public class ADSManager : MonoBehaviour {
 
     private InterstitialAd interstitial;
+    private static BannerView banner;
 
 	// Use this for initialization
 	void Start () {
@@ -14,7 +15,12 @@ public class ADSManager : MonoBehaviour {
         {
 			// GET READY A BannerView ADS
 
-            BannerView banner = new BannerView("ca-app-pub-0000000000000000/0000000000", AdSize.Banner, AdPosition.Top);
+            // The banner of an earlier visit to the menu is destroyed, so banners do not pile up.
+            if (banner != null)
+            {
+                banner.Destroy();
+            }
+            banner = new BannerView("ca-app-pub-0000000000000000/0000000000", AdSize.Banner, AdPosition.Top);
 
 			AdRequest request = new AdRequest.Builder().Build();
 

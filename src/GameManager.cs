@@ -178,11 +178,11 @@ public class GameManager : MonoBehaviour {
 	{
 		for (int i=0; i<10; i=i+1) {
 
+			// Setting lock1 back to true before the first wait stops Update from starting further
+			// fades while this one runs.
+			lock1=true;
 			yield return new WaitForSeconds (0.0089f);
 			HornAudioSorce.volume -=0.1f;
-			// Setting lock1 back to true stops Update from starting further fades while this one
-			// runs.
-			lock1=true;
 
 			if (i == 9) {
 				HornAudioSorce.loop = false;

@@ -27,6 +27,8 @@ namespace GoogleMobileAds.Api
 		}
 
 		public void LoadAd(AdRequest request) => Console.WriteLine("Banner ad loaded at " + position);
+
+		public void Destroy() => Console.WriteLine("Banner ad destroyed");
 	}
 
 	public class InterstitialAd
