@@ -15,8 +15,8 @@ public class LanguageSystem : MonoBehaviour
 	private List<string> Lines = new List<string> ();
 	private List<int> Ranking = new List<int> ();
 	private string LangSystemPath = "LanguageSystem";
-	private int d1;
-	private int d2;
+	private int blockStart;
+	private int blockEnd;
 	private static int WordCount = 34;
 	private string NewWord;
 	private string availableLang;
@@ -33,7 +33,7 @@ public class LanguageSystem : MonoBehaviour
 			
 		// In addition every commands add to Lines list
 		foreach (string line in LinesS) {
-			Lines.Add (line.ToString ());
+			Lines.Add (line);
 		}
 			
 		// Search all capsuled brackets with regular expression
@@ -74,11 +74,11 @@ public class LanguageSystem : MonoBehaviour
 				
 			if (Lang == availableLang) {
 				
-				// Each block is assumed to be WordCount+2 lines long. For block k, d1 = k*36 and
-				// d2 = d1+35, so k=1 reads lines 37 to 70. If no language matches, the previous d1
-				// and d2 are kept, and both start at 0.
-				d1 = Languages.IndexOf (Lang) * (WordCount + 2);      // 34 Words + 1 Command +2 (Including Brackets {} )
-				d2 = d1 + WordCount + 1;
+				// Each block is assumed to be WordCount+2 lines long. For block k, blockStart = k*36
+				// and blockEnd = blockStart+35, so k=1 reads lines 37 to 70. If no language matches,
+				// the previous blockStart and blockEnd are kept, and both start at 0.
+				blockStart = Languages.IndexOf (Lang) * (WordCount + 2);      // 34 Words + 1 Command +2 (Including Brackets {} )
+				blockEnd = blockStart + WordCount + 1;
 				}
 		}
 			
@@ -111,17 +111,15 @@ public class LanguageSystem : MonoBehaviour
 				
 			if (line.Contains (("[" + value + "]"))) {
 					
-				int index = Lines.IndexOf (line, d1 + 1);
+				int index = Lines.IndexOf (line, blockStart + 1);
 					
-				if (index > d1 && index < d2) {
+				if (index > blockStart && index < blockEnd) {
 						
 					string targetString = Lines [index];
 						
 					// Takes the text between the first and last double quote on the line, so
 					// [GARAGE] "Garage" gives Garage.
-					string NewData = targetString.Substring (targetString.IndexOf ("\"") + 1, targetString.LastIndexOf ("\"") - targetString.IndexOf ("\"") - 1);
-						
-					NewWord=NewData;
+					NewWord = targetString.Substring (targetString.IndexOf ("\"") + 1, targetString.LastIndexOf ("\"") - targetString.IndexOf ("\"") - 1);
 					}
 				}
 			}
