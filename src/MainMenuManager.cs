@@ -172,27 +172,27 @@ public class MainMenuManager: MonoBehaviour {
 
 	public void MissionsButton () {
 
-		StartCoroutine(CloseWindow("Open",Missions.GetComponent<CanvasGroup>()));
+		StartCoroutine(FadeWindow("Open",Missions.GetComponent<CanvasGroup>()));
 	}
 
 	public void MissionsBackButton () {
 
-		StartCoroutine(CloseWindow("Close",Missions.GetComponent<CanvasGroup>()));
+		StartCoroutine(FadeWindow("Close",Missions.GetComponent<CanvasGroup>()));
 	}
 
 	public void SettingsButton(){
-		StartCoroutine(CloseWindow("Open",Settings.GetComponent<CanvasGroup>()));
+		StartCoroutine(FadeWindow("Open",Settings.GetComponent<CanvasGroup>()));
 	}
 	public void SettingsBackButton(){
-		StartCoroutine(CloseWindow("Close",Settings.GetComponent<CanvasGroup>()));
+		StartCoroutine(FadeWindow("Close",Settings.GetComponent<CanvasGroup>()));
 	}
 
 
 	/* Garaj */
 	public void GarageButton(){
 		// Both fades run as parallel coroutines, so the menu fades out while the garage fades in.
-		StartCoroutine(CloseWindow("Close",Menu.GetComponent<CanvasGroup>()));
-		StartCoroutine(CloseWindow("Open",Garage.GetComponent<CanvasGroup>()));
+		StartCoroutine(FadeWindow("Close",Menu.GetComponent<CanvasGroup>()));
+		StartCoroutine(FadeWindow("Open",Garage.GetComponent<CanvasGroup>()));
 		// A glide left unfinished when the garage was closed is dropped, so the "Right" step below
 		// is not blocked and only truck 1's target is left.
 		CamPos2 = CamPos3 = CamPos4 = CamPos5 = prevention = false;
@@ -238,19 +238,18 @@ public class MainMenuManager: MonoBehaviour {
 	}
 
 	public void FreeMoneyButton(){
-		StartCoroutine(CloseWindow("Open",earnMoneyMenu.GetComponent<CanvasGroup>()));
+		StartCoroutine(FadeWindow("Open",earnMoneyMenu.GetComponent<CanvasGroup>()));
 	}
 
 	public void FreeMoneyBackButton(){
-		StartCoroutine(CloseWindow("Close",earnMoneyMenu.GetComponent<CanvasGroup>()));
+		StartCoroutine(FadeWindow("Close",earnMoneyMenu.GetComponent<CanvasGroup>()));
 	}
 
 	public void ShareFacebookButton(){
 		// The share reward can be claimed once; the "SharedFace" flag set after the reward blocks
 		// it afterwards.
 		if(PlayerPrefs.GetInt("SharedFace") != 1){
-			string code = "https://www.facebook.com/dialog/share?app_id=YOUR_FACEBOOK_APP_ID&display=popup&href=www.lorlato.example/&redirect_uri=https://www.lorlato.example";
-			Application.OpenURL(code);
+			Application.OpenURL("https://www.facebook.com/dialog/share?app_id=YOUR_FACEBOOK_APP_ID&display=popup&href=www.lorlato.example/&redirect_uri=https://www.lorlato.example");
 			StartCoroutine(LoadFacebookMoney());
 
 		}
@@ -305,16 +304,16 @@ public class MainMenuManager: MonoBehaviour {
 	}
 
 	public void GarageFreeMoneyButton(){
-		StartCoroutine(CloseWindow("Open",GarageFreeMoneyMenu.GetComponent<CanvasGroup>()));
+		StartCoroutine(FadeWindow("Open",GarageFreeMoneyMenu.GetComponent<CanvasGroup>()));
 	}
 
 	public void GarageFreeMoneyBackButton(){
-		StartCoroutine(CloseWindow("Close",GarageFreeMoneyMenu.GetComponent<CanvasGroup>()));
+		StartCoroutine(FadeWindow("Close",GarageFreeMoneyMenu.GetComponent<CanvasGroup>()));
 	}
 
 	public void GarageBackButton(){
-		StartCoroutine(CloseWindow("Open",Menu.GetComponent<CanvasGroup>()));
-		StartCoroutine(CloseWindow("Close",Garage.GetComponent<CanvasGroup>()));
+		StartCoroutine(FadeWindow("Open",Menu.GetComponent<CanvasGroup>()));
+		StartCoroutine(FadeWindow("Close",Garage.GetComponent<CanvasGroup>()));
 	}	
 
 
@@ -699,7 +698,7 @@ public class MainMenuManager: MonoBehaviour {
 	/// Fades a panel in 20 steps of 0.05 alpha; "Close" deactivates it once alpha reaches 0, any
 	/// other type activates it and fades it in from 0.
 	/// </summary>
-	private IEnumerator CloseWindow(string type,CanvasGroup canvasGroup){
+	private IEnumerator FadeWindow(string type,CanvasGroup canvasGroup){
 		if(type == "Close"){
 			for(int i = 0;i < 20;i++){
 				yield return new WaitForSeconds(0.005f);
