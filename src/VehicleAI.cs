@@ -64,8 +64,8 @@ public class VehicleAI : MonoBehaviour {
 		// MaxSpeed.
 		m_MaxSpeed = MaxSpeed;
 		setupAI ();
-		// path needs at least one waypoint, because setupAI reads B[0], which throws on an empty
-		// list.
+		// path needs at least one waypoint, because setupAI reads sortedDistances[0], which throws
+		// on an empty list.
 		CountOfWays = path.Waypoints.Count;
 	}
 	
@@ -74,26 +74,26 @@ public class VehicleAI : MonoBehaviour {
 		#region Setup AI
 
 		//Find closest way-point at first
-		List<float> A = new List<float>();
-		List<float> B = new List<float>();
+		List<float> distances = new List<float>();
+		List<float> sortedDistances = new List<float>();
 		
 		for(int i = 0; i < path.Waypoints.Count; i++)
 		{
-			A.Add(Vector3.Distance(transform.position, path.Waypoints[i].position));
+			distances.Add(Vector3.Distance(transform.position, path.Waypoints[i].position));
 		}
 		
 		
-		for(int i = 0; i < A.Count; i++) 
+		for(int i = 0; i < distances.Count; i++) 
 		{
-			B.Add(A[i]);
+			sortedDistances.Add(distances[i]);
 		}
 		
 		// Sort the list to have the smallest distance at first
 		
-		B.Sort();	
-		float tdis1 = B[0];// The smallest distance in list
+		sortedDistances.Sort();	
+		float smallestDistance = sortedDistances[0];// The smallest distance in list
 		// IndexOf returns the first match, so equal distances resolve to the lower waypoint index.
-		int SelectWP = A.IndexOf(tdis1);// Find the index of smallest distance
+		int SelectWP = distances.IndexOf(smallestDistance);// Find the index of smallest distance
 		
 		WayOrder = SelectWP;
 		TargetPath = path.Waypoints[SelectWP]; // Initial setup for first way-point
@@ -105,7 +105,7 @@ public class VehicleAI : MonoBehaviour {
 	
 	/// <summary>
 	/// Motor, Steer and Brake apply the inputs left by last frame's Sensors and AI. Brake must run
-	/// after Motor so lock1 can keep the over-speed brake torque.
+	/// after Motor so overSpeedBraking can keep the over-speed brake torque.
 	/// </summary>
 	void Update () 
 	{
@@ -177,8 +177,8 @@ public class VehicleAI : MonoBehaviour {
 		
 		// Processing the value to work fine. We take the degree of AngleOffset then we multiple it to our factor to steer.
 		
-		float newSteer1 = (Mathf.Atan2(steerVector.x, steerVector.z) * Mathf.Rad2Deg) ;
-		newSteer = Mathf.Clamp(newSteer1 * steerSensitivity,-1,1) * Mathf.Sign(currentSpeed);
+		float angleOffset = (Mathf.Atan2(steerVector.x, steerVector.z) * Mathf.Rad2Deg) ;
+		newSteer = Mathf.Clamp(angleOffset * steerSensitivity,-1,1) * Mathf.Sign(currentSpeed);
 		
 		// Adding avoidanceSteer to our final steer value to avoid the obstacles
 		
@@ -195,7 +195,7 @@ public class VehicleAI : MonoBehaviour {
 		
 		// Brake and throttle settings : 
 		
-		if(lock3 == false)
+		if(throttleLocked == false)
 		{
 			if(inBrakezone ==false && shouldBrake == false)
 			{
@@ -219,16 +219,16 @@ public class VehicleAI : MonoBehaviour {
 	public int MaxSpeed;
 	private int m_MaxSpeed;
 	
-	private bool lock1;
-	private bool lock3;
+	private bool overSpeedBraking;
+	private bool throttleLocked;
 	
 	void Motor()
 	{
-		// Above the cap, drive torque is cut and 5000 brake torque goes on every wheel. lock1
-		// stops Brake() from overwriting it this frame.
+		// Above the cap, drive torque is cut and 5000 brake torque goes on every wheel.
+		// overSpeedBraking stops Brake() from overwriting it this frame.
 		if(currentSpeed > m_MaxSpeed)
 		{	
-			lock1 = true;
+			overSpeedBraking = true;
 			
 			RL_WheelCollider.motorTorque = 0;
 			RR_WheelCollider.motorTorque = 0;
@@ -240,7 +240,7 @@ public class VehicleAI : MonoBehaviour {
 		}
 		else
 		{
-			lock1 = false;
+			overSpeedBraking = false;
 			motorTorque = Mathf.Clamp(motorTorque,-1,1);
 			RL_WheelCollider.motorTorque = MotorFactor * motorTorque;
 			RR_WheelCollider.motorTorque = MotorFactor * motorTorque;
@@ -267,7 +267,7 @@ public class VehicleAI : MonoBehaviour {
 	
 	void Brake()
 	{
-		if(lock1 == false)
+		if(overSpeedBraking == false)
 		{
 			brake = Mathf.Clamp(brake,0,1);
 			FL_WheelCollider.brakeTorque = BrakeFactor * brake;
@@ -395,7 +395,7 @@ public class VehicleAI : MonoBehaviour {
 		if(other.gameObject.tag == "Brakezone")
 		{
 			
-			lock3 = true;
+			throttleLocked = true;
 			m_MaxSpeed = 11;
 			
 			// A short brake pulse starts only if none is running and speed is between 8.7 and
@@ -416,7 +416,7 @@ public class VehicleAI : MonoBehaviour {
 			// choose throttle again.
 			brake = 0;
 			m_MaxSpeed = MaxSpeed;
-			lock3 = false;
+			throttleLocked = false;
 		}
 	}
 		
@@ -430,7 +430,7 @@ public class VehicleAI : MonoBehaviour {
 	IEnumerator BeginBrake2 (float t) // Begin braking for certain amount of time, used to be as a boost to motorTorque.
 	{
 		// 0.18 times BrakeFactor 6200 gives 1116 brake torque on each wheel for t seconds, unless
-		// lock1 is set.
+		// overSpeedBraking is set.
 		brake = 0.18f;
 		inBrakezone = true;
 		yield return new WaitForSeconds(t);
