@@ -11,7 +11,7 @@ public class GameManager : MonoBehaviour {
 	public GameObject Loading;
 	public GameObject Pause;
 	public GameObject PlayerUI;
-	private bool lock1=true;
+	private bool fadeLocked=true;
 
 	void Start () {
 
@@ -93,15 +93,15 @@ public class GameManager : MonoBehaviour {
 
 					HornAudioSorce.loop = true;
 					HornAudioSorce.Play ();
-					// lock1 false marks the horn as sounding, so releasing the button starts the
-					// fade-out.
-					lock1 = false;
+					// fadeLocked false marks the horn as sounding, so releasing the button starts
+					// the fade-out.
+					fadeLocked = false;
 
 				}
 
 			} else {
 
-				if (lock1==false) {
+				if (fadeLocked==false) {
 
 					StartCoroutine(muteHornAudio());
 
@@ -178,9 +178,9 @@ public class GameManager : MonoBehaviour {
 	{
 		for (int i=0; i<10; i=i+1) {
 
-			// Setting lock1 back to true before the first wait stops Update from starting further
-			// fades while this one runs.
-			lock1=true;
+			// Setting fadeLocked back to true before the first wait stops Update from starting
+			// further fades while this one runs.
+			fadeLocked=true;
 			yield return new WaitForSeconds (0.0089f);
 			HornAudioSorce.volume -=0.1f;
 

@@ -35,7 +35,7 @@ public class ParkArea : MonoBehaviour {
 	}
 	
 	void Start () {
-		lock2=true;
+		arrowRising=true;
 		gameObject.AddComponent<ADSManager>();
 		gameObject.GetComponent<ADSManager> ().CreateInterstital ();
 	}
@@ -69,10 +69,10 @@ public class ParkArea : MonoBehaviour {
 		
 	}
 	
-	bool lock3;
+	bool trailerParked;
 	void DetectTrailer()
 	{
-		if(!lock3)
+		if(!trailerParked)
 		{
 			// All four triggers must be set together, so a trailer only partly inside the area
 			// does not finish the level.
@@ -80,7 +80,7 @@ public class ParkArea : MonoBehaviour {
 			{
 				isFinish=true;
 				MissionCompleted();
-				lock3 = true;
+				trailerParked = true;
 			}
 		}
 	
@@ -123,11 +123,11 @@ public class ParkArea : MonoBehaviour {
 		}
 	}
 	
-	bool lock2;
-	bool lock1;
+	bool arrowRising;
+	bool arrowFalling;
 	void ArrowAnimation()
 	{
-		if(lock2)
+		if(arrowRising)
 		{
 			if(Arrow.position.y<4)
 			{
@@ -135,12 +135,12 @@ public class ParkArea : MonoBehaviour {
 			}
 			else
 			{
-				lock2=false;
-				lock1=true;
+				arrowRising=false;
+				arrowFalling=true;
 			}
 		}
 		
-		if(lock1)
+		if(arrowFalling)
 		{
 			if(Arrow.position.y>-0.15f)
 			{
@@ -148,8 +148,8 @@ public class ParkArea : MonoBehaviour {
 			}
 			else
 			{
-				lock1=false;
-				lock2=true;
+				arrowFalling=false;
+				arrowRising=true;
 			}
 		}
 	}
