@@ -64,8 +64,8 @@ public static class Host
 					m.Invoke(target, m.GetParameters().Select(p => Parse(value, p.ParameterType)).ToArray());
 				else if (member is FieldInfo f)
 					f.SetValue(target, Parse(value, f.FieldType));
-				else
-					((PropertyInfo)member).SetValue(target, Parse(value, ((PropertyInfo)member).PropertyType));
+				else if (member is PropertyInfo p)
+					p.SetValue(target, Parse(value, p.PropertyType));
 			}
 		}
 		catch (Exception e)

@@ -19,7 +19,7 @@ public abstract class GameTest : IDisposable
 		Console.SetOut(Output);
 	}
 
-	/// <summary>No job may throw or meet a line the host cannot carry out.</summary>
+	/// <summary>The game may not throw, nor meet a line the host cannot carry out.</summary>
 	public void Dispose()
 	{
 		Console.SetOut(console);

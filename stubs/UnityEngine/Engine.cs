@@ -46,7 +46,7 @@ namespace UnityEngine
 	/// <summary>Kept in the plain text file PlayerPrefs.txt in the working directory, one "key type value" line each.</summary>
 	public static class PlayerPrefs
 	{
-		private const string File = "PlayerPrefs.txt";
+		private const string FileName = "PlayerPrefs.txt";
 		private static Dictionary<string, object> prefs;
 
 		private static Dictionary<string, object> Prefs
@@ -56,9 +56,9 @@ namespace UnityEngine
 				if (prefs != null)
 					return prefs;
 				prefs = new Dictionary<string, object>();
-				if (System.IO.File.Exists(File))
+				if (File.Exists(FileName))
 				{
-					foreach (var line in System.IO.File.ReadAllLines(File).Select(l => l.Split('\t')).Where(l => l.Length == 3))
+					foreach (var line in File.ReadAllLines(FileName).Select(l => l.Split('\t')).Where(l => l.Length == 3))
 						prefs[line[0]] = line[1] == "int" ? int.Parse(line[2], CultureInfo.InvariantCulture) : (object)line[2];
 				}
 				return prefs;
@@ -68,7 +68,7 @@ namespace UnityEngine
 		private static void Set(string key, object value)
 		{
 			Prefs[key] = value;
-			System.IO.File.WriteAllLines(File, prefs.Select(p => p.Key + "\t" + (p.Value is int ? "int" : "string") + "\t" + p.Value));
+			File.WriteAllLines(FileName, prefs.Select(p => p.Key + "\t" + (p.Value is int ? "int" : "string") + "\t" + p.Value));
 		}
 
 		public static void SetInt(string key, int value) => Set(key, value);
@@ -79,7 +79,7 @@ namespace UnityEngine
 		public static void DeleteAll()
 		{
 			Prefs.Clear();
-			System.IO.File.Delete(File);
+			File.Delete(FileName);
 		}
 	}
 
@@ -94,7 +94,7 @@ namespace UnityEngine
 		public static Object Load(string path)
 		{
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".txt");
-			return System.IO.File.Exists(file) ? new TextAsset { name = path, text = System.IO.File.ReadAllText(file) } : null;
+			return File.Exists(file) ? new TextAsset { name = path, text = File.ReadAllText(file) } : null;
 		}
 	}
 
