@@ -137,7 +137,6 @@ namespace UnityEngine
 
 		public static float Clamp01(float value) => Clamp(value, 0, 1);
 		public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
-		public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 		public static float Sign(float f) => f >= 0 ? 1 : -1;
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
